@@ -61,6 +61,8 @@ public class MenuHandler : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        // A level's end screen stops time, and it stays stopped through the load of this scene.
+        Time.timeScale = 1f;
         IAPhandler = Camera.main.GetComponent<InAppPurchase>();
 
         lowerButtonsInitPosY = lowerMainMenuButtons.transform.localPosition.y;

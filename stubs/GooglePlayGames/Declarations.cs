@@ -1,0 +1,35 @@
+// Stand-in for Google Play Games: bare declarations of the types that the first commit's
+// GooglePlayGames/ and Com/ files name. Nothing calls them.
+namespace GooglePlayGames
+{
+    public interface TokenClient { }
+}
+
+namespace GooglePlayGames.Native.PInvoke
+{
+    public class PlatformConfiguration { }
+}
+
+namespace GooglePlayGames.BasicApi
+{
+    public enum CommonStatusCodes { }
+    public class PlayerStats { }
+}
+
+namespace GooglePlayGames.BasicApi.Multiplayer
+{
+    public class Invitation { }
+}
+
+namespace Com.Google.Android.Gms.Common.Api
+{
+    public class Status { }
+    public class PendingResult<R> { }
+    public class GoogleApiClient { }
+}
+
+namespace Com.Google.Android.Gms.Games.Stats
+{
+    public class PlayerStats { }
+    public class Stats_LoadPlayerStatsResultObject { }
+}
