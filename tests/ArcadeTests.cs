@@ -27,6 +27,7 @@ public class ArcadeTests : GameTest
     public void PlayStartsTheRunASecondLater()
     {
         Do("wait 1.1", "tap Play", "wait 0.9");
+        Player.position = new Vector3(100, 100, 0);
         Assert.True(Menu.gameOver);
         Assert.Equal(0, Tagged("enemy"));
         Do("wait 0.2");
@@ -61,7 +62,7 @@ public class ArcadeTests : GameTest
         Do("tap Fire");
         Assert.Equal(4, Plane.ammo);
         Transform bullet = GameObject.FindWithTag("bullet").transform;
-        Assert.Equal(shooter.y, bullet.position.y, 0);
+        Assert.Equal(shooter.y + 10f / 60, bullet.position.y, 3);
         float y = bullet.position.y;
         Do("wait 0.5");
         Assert.Equal(y + 5, bullet.position.y, 1);
@@ -86,14 +87,14 @@ public class ArcadeTests : GameTest
         Do("wait 1.7");
         Assert.True(hit == null);
 
-        Plane.enemykilled = 4;
+        Plane.enemykilled = 3;
         Spawn(Generator2.instance.enemy, Player.position + new Vector3(-8, 0, 0));
         Spawn(Generator2.instance.enemy, Player.position + new Vector3(-8, 0, 0));
         Do("wait 0.1");
-        Assert.Equal(6, Plane.enemykilled);
+        Assert.Equal(5, Plane.enemykilled);
         Assert.Equal(1, Count("YOUR_ACHIEVEMENT_5_DOWN_ID", Log));
-        Assert.Equal(6, PlayerPrefs.GetInt("achievement_50_down_increment"));
-        Assert.Equal("Highest kills : 6", Menu.highestKills.text);
+        Assert.Equal(5, PlayerPrefs.GetInt("achievement_50_down_increment"));
+        Assert.Equal("Highest kills : 5", Menu.highestKills.text);
         Do("tap Achievements");
         Assert.Contains("YOUR_ACHIEVEMENT_50_DOWN_ID: locked, 2 steps", Log);
     }
@@ -104,6 +105,7 @@ public class ArcadeTests : GameTest
         StartRun();
         Menu.RemoveDeletables();
         Plane.enemykilled = 3;
+        Plane.health = 100;
         Do("wait 1");
         Spawn(Generator2.instance.enemy, Player.position);
         Do("wait 0.1");
@@ -111,8 +113,9 @@ public class ArcadeTests : GameTest
         Assert.Equal(0, Plane.health);
         Assert.True(Find("Blast").GetComponent<Animator>().enabled);
         Assert.Equal(3, PlayerPrefs.GetInt("achievement_50_down_increment"));
+        Do("wait 1.5");
         Assert.False(Menu.gameOverMenu.activeSelf);
-        Do("wait 1.7");
+        Do("wait 0.2");
         Assert.True(Menu.gameOverMenu.activeSelf);
         Assert.Equal("00 : 00 : 01", Find("Timer Text").GetComponent<Text>().text);
         Assert.Equal("0", Find("Score Text").GetComponent<Text>().text);
@@ -147,11 +150,13 @@ public class ArcadeTests : GameTest
         Assert.True(v.x > 0.9f && v.x <= 0.951f && v.y > 0.9f && v.y <= 0.951f);
         Assert.InRange(Vector3.Angle(indicator.up, star.position - indicator.position), 0, 1);
         Assert.True(indicator.GetComponent<Image>().enabled);
-        Assert.True(star.GetComponent<ScoreHandler>().arrow.GetComponent<Image>().enabled);
+        Image arrow = star.GetComponent<ScoreHandler>().arrow.GetComponent<Image>();
         star.position = Player.position + new Vector3(2, 4, 0);
         Do("wait 0.1");
-        Assert.False(indicator.GetComponent<Image>().enabled);
-        Assert.False(star.GetComponent<ScoreHandler>().arrow.GetComponent<Image>().enabled);
+        Assert.False(indicator.GetComponent<Image>().enabled || arrow.enabled);
+        star.position = Player.position + new Vector3(-40, 30, 0);
+        Do("wait 0.1");
+        Assert.True(arrow.enabled);
     }
 
     [Fact]
@@ -212,6 +217,8 @@ public class ArcadeTests : GameTest
         Assert.False(Menu.shopPanel.activeSelf);
         Assert.True(Menu.mainMenuPanel.activeSelf);
         Assert.Equal("plane 2", Player.GetChild(0).GetComponent<SpriteRenderer>().sprite.name);
+        Do("tap Shop");
+        Assert.True(Menu.shopPanel.activeSelf);
     }
 
     [Fact]

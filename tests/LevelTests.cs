@@ -71,8 +71,8 @@ public class LevelTests : GameTest
     [Fact]
     public void LevelButtonsGoHomeAndRestart()
     {
-        Do("scene 3", "click 110 40");
-        Assert.Equal(3, Application.loadedLevel);
+        Do("scene 3", "stick 100 0", "wait 0.5", "click 110 40");
+        Assert.Equal((3, 0f), (Application.loadedLevel, Player.position.x));
         Do("click 40 40");
         Assert.Equal(0, Application.loadedLevel);
         Do("scene 2", "stick 100 0", "wait 0.5", "click 616 1184");

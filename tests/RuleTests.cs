@@ -60,7 +60,16 @@ public class RuleTests : GameTest
     {
         StartRun();
         MethodInfo tick = typeof(MenuHandler).GetMethod("GetTime", BindingFlags.NonPublic | BindingFlags.Instance);
-        for (int i = 0; i < 3661; i++) tick.Invoke(Menu, null);
+        void Ticks(int n) { for (int i = 0; i < n; i++) tick.Invoke(Menu, null); }
+        Ticks(29);
+        Assert.DoesNotContain("LEARNING_TO_SURVIVE", Log);
+        Ticks(1);
+        Assert.Contains("LEARNING_TO_SURVIVE", Log);
+        Ticks(269);
+        Assert.DoesNotContain("EXPERT_AT_SURVIVAL", Log);
+        Ticks(1);
+        Assert.Contains("EXPERT_AT_SURVIVAL", Log);
+        Ticks(3361);
         Assert.Equal("01 : 01 : 01", Menu.time.text);
         Assert.Equal(1, Count("LEARNING_TO_SURVIVE", Log));
         Assert.Equal(1, Count("EXPERT_AT_SURVIVAL", Log));
@@ -81,7 +90,7 @@ public class RuleTests : GameTest
     {
         StartRun();
         PlayerPrefs.SetInt("achievement_50_down_increment", 10);
-        Collide(2);
+        Collide(8);
         Assert.Equal(0, Count("achievement_50_down_increment", Log));
         Collide(10);
         Assert.Equal(2, Count("achievement_50_down_increment", Log));
