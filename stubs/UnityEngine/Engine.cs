@@ -58,7 +58,6 @@ namespace UnityEngine
             Physics2D();
             Visibility();
             GUI.drawn.Clear();
-            GUI.color = Color.white;
             foreach (MonoBehaviour b in Running()) b.Send("OnGUI");
             foreach (GameObject o in doomed.ToArray()) DestroyNow(o);
             doomed.Clear();
@@ -66,17 +65,14 @@ namespace UnityEngine
             SceneManagement.SceneManager.LoadPending();
         }
 
-        static IEnumerable<T> Active<T>() =>
-            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
-
         static IEnumerable<MonoBehaviour> Running() =>
-            Active<MonoBehaviour>().Where(b => b.started && b.enabled && b.Alive && b.gameObject.activeInHierarchy);
+            Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.started && b.enabled && b.Alive && b.gameObject.activeInHierarchy);
 
         // Every Start due runs before the frame's Updates, those of objects that a Start makes too.
         static void StartDue()
         {
             MonoBehaviour[] due;
-            while ((due = Active<MonoBehaviour>().Where(b => b.awoken && !b.started && b.enabled).ToArray()).Length > 0)
+            while ((due = Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.awoken && !b.started && b.enabled).ToArray()).Length > 0)
                 foreach (MonoBehaviour b in due) { b.started = true; b.Send("Start"); }
         }
 
@@ -155,7 +151,7 @@ namespace UnityEngine
             else
             {
                 Vector3 p = cam.ScreenToWorldPoint(Input.mousePosition);
-                hit = Active<BoxCollider2D>().FirstOrDefault(c => c.enabled && c.Box.Contains(p))?.gameObject;
+                hit = Object.FindObjectsOfType<BoxCollider2D>().FirstOrDefault(c => c.enabled && c.Box.Contains(p))?.gameObject;
             }
             if (hit != null) SendAll(hit, "OnMouseDown");
         }
@@ -178,13 +174,13 @@ namespace UnityEngine
         static void Physics2D()
         {
             float dt = Time.deltaTime;
-            foreach (Rigidbody2D rb in Active<Rigidbody2D>())
+            foreach (Rigidbody2D rb in Object.FindObjectsOfType<Rigidbody2D>())
             {
                 rb.angularVelocity *= 1 / (1 + dt * rb.angularDrag);
                 rb.transform.rotation = Quaternion.Euler(0, 0, rb.angularVelocity * dt) * rb.transform.rotation;
                 rb.transform.position += (Vector3)(rb.velocity * dt);
             }
-            BoxCollider2D[] cols = Active<BoxCollider2D>().Where(c => c.enabled).OrderBy(c => c.id).ToArray();
+            BoxCollider2D[] cols = Object.FindObjectsOfType<BoxCollider2D>().Where(c => c.enabled).OrderBy(c => c.id).ToArray();
             var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             for (int i = 0; i < cols.Length; i++)
                 for (int j = i + 1; j < cols.Length; j++)
@@ -207,7 +203,7 @@ namespace UnityEngine
         {
             Camera cam = Camera.main;
             Plane[] planes = cam == null ? null : GeometryUtility.CalculateFrustumPlanes(cam);
-            foreach (Renderer r in Active<Renderer>())
+            foreach (Renderer r in Object.FindObjectsOfType<Renderer>())
             {
                 bool seen = planes != null && GeometryUtility.TestPlanesAABB(planes, r.bounds);
                 if (seen == r.visible) continue;
