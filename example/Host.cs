@@ -97,8 +97,7 @@ public static class Host
         j.OnDrag(new PointerEventData { position = centre + new Vector2(F(w[1]), F(w[2])) });
     }
 
-    static bool OnScreen(Component c) =>
-        c.transform.position.x >= 0 && c.transform.position.x <= Screen.width && c.transform.position.y >= 0 && c.transform.position.y <= Screen.height;
+    static bool OnScreen(Component c) => new Rect(0, 0, Screen.width, Screen.height).Contains(c.transform.position);
 
     static void Show()
     {
