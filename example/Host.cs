@@ -97,7 +97,14 @@ public static class Host
         j.OnDrag(new PointerEventData { position = centre + new Vector2(F(w[1]), F(w[2])) });
     }
 
-    static bool OnScreen(Component c) => new Rect(0, 0, Screen.width, Screen.height).Contains(c.transform.position);
+    // UI on the canvas counts in screen pixels; the world's objects count as shown.
+    static bool OnScreen(Component c) => c.transform.root.name != "Canvas" || new Rect(0, 0, Screen.width, Screen.height).Contains(c.transform.position);
+
+    static string Where(Transform t, Sprite s)
+    {
+        Vector3 e = t.eulerAngles;
+        return $"{(s != null ? $" ({s.name})" : "")} at {(Vector2)t.position} " + (e.x == 0 && e.y == 0 ? $"angle {e.z:0.#}" : $"rotation {e}");
+    }
 
     static void Show()
     {
@@ -116,6 +123,8 @@ public static class Host
             PlaneController c = PlaneController.instance;
             Console.WriteLine($"plane: health {c.health}, ammo {c.ammo}, score {c.score}, kills {c.enemykilled}");
         }
-        Console.WriteLine("objects: " + string.Join(", ", new[] { "enemy", "score", "ammo", "bullet" }.Select(t => $"{GameObject.FindGameObjectsWithTag(t).Length} {t}")));
+        foreach (SpriteRenderer r in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>().Where(r => r.sprite != null)) Console.WriteLine($"sprite {r.name}{Where(r.transform, r.sprite)}");
+        foreach (Image i in UnityEngine.Object.FindObjectsOfType<Image>().Where(i => i.enabled && i.color.a > 0 && OnScreen(i))) Console.WriteLine($"image {i.name}{Where(i.transform, i.sprite)}");
+        Console.WriteLine($"camera at {Camera.main.transform.position}, cursor {(Cursor.visible ? "shown" : "hidden")}");
     }
 }

@@ -93,7 +93,9 @@ public static class Scenes
         T j = Obj("Joystick", canvas, 160, 240, ui: true).AddComponent<T>();
         j.background = (RectTransform)Obj("Background", j.transform, ui: true).transform;
         j.background.sizeDelta = new Vector2(200, 200);
+        j.background.gameObject.AddComponent<Image>().sprite = new Sprite { name = "Background" };
         j.handle = (RectTransform)Obj("Handle", j.background, ui: true).transform;
+        j.handle.gameObject.AddComponent<Image>().sprite = new Sprite { name = "Handle" };
         return j;
     }
 
@@ -114,17 +116,19 @@ public static class Scenes
         GameObject prefabs = Obj("Prefabs");
         prefabs.SetActive(false);
         GameObject bullet = Bullet(prefabs.transform);
-        GameObject missile = Thing("Missile", prefabs.transform, 0, 0, "enemy", 0.5f, 0.5f);
+        GameObject missile = Obj("Missile", prefabs.transform, tag: "enemy");
+        missile.transform.localScale = new Vector3(0.5f, 0.5f, 1);
+        missile.AddComponent<BoxCollider2D>();
         missile.AddComponent<Rigidbody2D>();
         missile.AddComponent<AudioSource>();
-        Obj("Sprite", missile.transform).AddComponent<SpriteRenderer>();
+        Obj("Sprite", missile.transform).AddComponent<SpriteRenderer>().sprite = new Sprite { name = "Missile" };
         GameObject missileBlast = Obj("Blast", missile.transform);
         missileBlast.AddComponent<Animator>().enabled = false;
         Add<Missles>(missile).blast = missileBlast;
         GameObject star = Thing("Star", prefabs.transform, 0, 0, "score");
         star.AddComponent<Animator>();
         GameObject arrow = Obj("Score Arrow", prefabs.transform, ui: true);
-        arrow.AddComponent<Image>();
+        arrow.AddComponent<Image>().sprite = new Sprite { name = "Arrow" };
         star.AddComponent<ScoreHandler>().scoreArrow = arrow;
         GameObject ammo = Thing("Ammo", prefabs.transform, 0, 0, "ammo");
 
@@ -165,6 +169,7 @@ public static class Scenes
         menu.playButton = Btn("Play", lower, 0, 100, menu.OpenGameMenu);
         menu.storeButton = Btn("Shop", lower, -200, 0, menu.ShowShopPanel).gameObject;
         menu.soundButton = Btn("Sound", lower, 0, 0, menu.ControlSound).GetComponent<Image>();
+        menu.soundButton.sprite = menu.musicOn;
         Btn("Exit", lower, 200, 0, menu.ExitGame);
         Btn("Achievements", lower, -100, -100, games.ShowAchievementsUI);
         Btn("Leaderboards", lower, 100, -100, games.ShowLeaderboardsUI);
@@ -200,7 +205,7 @@ public static class Scenes
         generator.score = star;
         generator.ammo = ammo;
         generator.scoreArrowsParent = Obj("Score Arrows", canvas, 50, 0, ui: true);
-        Obj("Indicator", null, ui: true).AddComponent<IndicatorController>().gameObject.AddComponent<Image>();
+        Obj("Indicator", null, ui: true).AddComponent<IndicatorController>().gameObject.AddComponent<Image>().sprite = new Sprite { name = "Arrow" };
 
         // The menu background: a plane flying up past a TOP wall between two cloud groups.
         var clouds = new List<GameObject> { Thing("Clouds 1", null, 0, 0, "Untagged", 10, 15), Thing("Clouds 2", null, 0, 15, "Untagged", 10, 15) };
