@@ -19,6 +19,9 @@ public class FloatingJoystick : Joystick
 
     public override void OnPointerDown(UnityEngine.EventSystems.PointerEventData eventData)
     {
+        // The background shows at the touch point.
+        background.gameObject.SetActive(true);
+        background.position = eventData.position;
         handle.anchoredPosition = Vector2.zero;
         // The centre moves to the touch point, so input is zero until the finger moves.
         joystickCenter = eventData.position;
@@ -26,5 +29,6 @@ public class FloatingJoystick : Joystick
     public override void OnPointerUp(UnityEngine.EventSystems.PointerEventData eventData)
     {
         inputVector = Vector2.zero;
+        background.gameObject.SetActive(false);
     }
 }

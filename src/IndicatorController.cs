@@ -67,6 +67,10 @@ public class IndicatorController : MonoBehaviour
             }
             
         }
+        else
+        {
+            image.enabled = false;
+        }
 
     }
 

@@ -61,8 +61,10 @@ public class MenuHandler : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // A level's end screen stops time, and it stays stopped through the load of this scene.
+        // A level's end screen stops time and the physics step, and both stay stopped through the
+        // load of this scene.
         Time.timeScale = 1f;
+        Time.fixedDeltaTime = 0.02f;
         IAPhandler = Camera.main.GetComponent<InAppPurchase>();
 
         lowerButtonsInitPosY = lowerMainMenuButtons.transform.localPosition.y;
@@ -124,10 +126,10 @@ public class MenuHandler : MonoBehaviour
         {
             foreach (Image nextImg in mainMenuPanel.GetComponentsInChildren<Image>().ToList())
             {
-                FadeImageWithText(nextImg, 255, 2f);
+                FadeImageWithText(nextImg, 1, 2f);
             }
 
-            FadeImageWithText(playButton.GetComponent<Image>(), 255, 2f);
+            FadeImageWithText(playButton.GetComponent<Image>(), 1, 2f);
 
         }).OnComplete(() =>
         {

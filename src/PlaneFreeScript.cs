@@ -13,6 +13,7 @@ public class PlaneFreeScript : MonoBehaviour
     int shotsfired;
     public GameObject Weapon1Bullet;
     bool paused;
+    bool endSoundPlayed;
     public int health = 100;
     public int ammo = 50;
     bool showGUI = true;
@@ -45,6 +46,7 @@ public class PlaneFreeScript : MonoBehaviour
     {
         score = 0;
         enemykilled = 0;
+        Time.fixedDeltaTime = 0.02f;
     }
 
     // Update is called once per frame
@@ -163,7 +165,7 @@ public class PlaneFreeScript : MonoBehaviour
             // "Menu" scene.
             ammo = 0;
             Destroy(GameObject.FindWithTag("skin"));
-            GetComponent<AudioSource>().PlayOneShot(EndGameSound, 1F);
+            if (!endSoundPlayed) { endSoundPlayed = true; GetComponent<AudioSource>().PlayOneShot(EndGameSound, 1F); }
             GUI.DrawTexture(new Rect(Screen.width / 2 - 508f, Screen.height / 5 - 741.5f, 1900, 1925), EndGameFullScreen, ScaleMode.ScaleToFit, true, 0);
             GUI.DrawTexture(new Rect(Screen.width / 2 - 248, Screen.height / 2 - 401.5f, 500, 695), EndGameScoreBoard, ScaleMode.ScaleToFit, true, 0);
             guiStyle.normal.textColor = Color.white;
@@ -185,7 +187,7 @@ public class PlaneFreeScript : MonoBehaviour
         }
         else
         {
-            GetComponent<AudioSource>().PlayOneShot(WinGameSound, 1F);
+            if (!endSoundPlayed) { endSoundPlayed = true; GetComponent<AudioSource>().PlayOneShot(WinGameSound, 1F); }
             GUI.DrawTexture(new Rect(Screen.width / 2 - 508f, Screen.height / 5 - 741.5f, 1900, 1925), WinGameFullScreen, ScaleMode.ScaleToFit, true, 0);
             GUI.DrawTexture(new Rect(Screen.width / 2 - 248, Screen.height / 2 - 401.5f, 500, 695), WinGameScoreBoard, ScaleMode.ScaleToFit, true, 0);
             GUI.Label(new Rect(Screen.width / 2 - 48, Screen.height / 2 - 34.5f, 40, -210), " " + score, guiStyle2);

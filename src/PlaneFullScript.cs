@@ -20,6 +20,7 @@ public class PlaneFullScript : MonoBehaviour
     private bool showGUI = true;
     private bool gun1 = true;
     private bool paused;
+    private bool endSoundPlayed;
     public AudioClip AmmoSound;
     public AudioClip ScoreSound;
     public AudioClip DieSound;
@@ -50,6 +51,7 @@ public class PlaneFullScript : MonoBehaviour
         score = 0;
         enemykilled = 0;
         health = 100;
+        Time.fixedDeltaTime = 0.02f;
 
 	}
 
@@ -157,8 +159,8 @@ public class PlaneFullScript : MonoBehaviour
 
 
 	/// <summary>
-	/// OnGUI can run several times per frame, so the end-screen branches repeat their sound,
-	/// Destroy and drawing for as long as they are shown.
+	/// OnGUI can run several times per frame, so the end-screen branches repeat their Destroy and
+	/// drawing for as long as they are shown; their sound plays once.
 	/// </summary>
 	void OnGUI()
 	{
@@ -197,7 +199,7 @@ public class PlaneFullScript : MonoBehaviour
 
             Destroy(GameObject.FindWithTag("skin"));
 
-			GetComponent<AudioSource>().PlayOneShot(EndGameSound, 1.0F);
+			if (!endSoundPlayed) { endSoundPlayed = true; GetComponent<AudioSource>().PlayOneShot(EndGameSound, 1.0F); }
 			
 
             GUI.DrawTexture(new Rect((Screen.width / 2 - 908), Screen.height / 5 - 1741.5f, 2900, 2925), EndGameFullScreen, ScaleMode.ScaleToFit, true, 0);
@@ -223,7 +225,7 @@ public class PlaneFullScript : MonoBehaviour
         }
         else
         {
-			GetComponent<AudioSource>().PlayOneShot(WinGameSound, 1.0F);
+			if (!endSoundPlayed) { endSoundPlayed = true; GetComponent<AudioSource>().PlayOneShot(WinGameSound, 1.0F); }
 
 
 

@@ -17,6 +17,7 @@ public class PlaneScript : MonoBehaviour
     private bool showGUI = true;
     private bool gun1=true;
     private bool paused;
+    private bool endSoundPlayed;
     public AudioClip AmmoSound;
     public AudioClip ScoreSound;
     public AudioClip DieSound;
@@ -38,6 +39,7 @@ public class PlaneScript : MonoBehaviour
     {
         score = 0;
         enemykilled = 0;
+        Time.fixedDeltaTime = 0.02f;
     }
 
     // Update is called once per frame
@@ -143,7 +145,7 @@ public class PlaneScript : MonoBehaviour
 
             Destroy(GameObject.FindWithTag("skin"));
 
-			GetComponent<AudioSource>().PlayOneShot(EndGameSound, 1.0F);
+			if (!endSoundPlayed) { endSoundPlayed = true; GetComponent<AudioSource>().PlayOneShot(EndGameSound, 1.0F); }
 
             GUI.DrawTexture(new Rect((Screen.width / 2 - 508), Screen.height / 5 - 741.5f, 1900, 1925), EndGameFullScreen, ScaleMode.ScaleToFit, true, 0);
             GUI.DrawTexture(new Rect((Screen.width / 2 - 248), Screen.height / 2 - 401.5f, 500, 695), EndGameScoreBoard, ScaleMode.ScaleToFit, true, 0);

@@ -13,6 +13,6 @@ public class RestartButton : MonoBehaviour {
             Time.timeScale = 1.0f;
         }
         else { Time.timeScale = 1f; }
-        Time.fixedDeltaTime = 1f * Time.timeScale;
+        Time.fixedDeltaTime = 0.02f * Time.timeScale;
     }
 }

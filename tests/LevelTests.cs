@@ -16,6 +16,7 @@ public class LevelTests : GameTest
         Assert.Contains("Enemy Killed: </b>2", Gui);
         Do(Fire, "wait 0.9");
         Assert.Contains("WinGameFullScreen", Gui);
+        Assert.Equal(1, Count("sound: WinGameSound", Log));
         Do("click 300 600");
         Assert.Equal(2, Application.loadedLevel);
     }
@@ -33,8 +34,9 @@ public class LevelTests : GameTest
         Do("key P", "wait 3.5");
         Assert.Contains("EndGameFullScreen", Gui);
         Assert.True(GameObject.FindWithTag("skin") == null);
+        Assert.Equal(1, Count("sound: EndGameSound", Log));
         Do("click 300 600");
-        Assert.Equal(0, Application.loadedLevel);
+        Assert.Equal((0, 0.02f), (Application.loadedLevel, Time.fixedDeltaTime));
     }
 
     [Fact]
@@ -48,8 +50,9 @@ public class LevelTests : GameTest
         Do("stick -100 0", "wait 2.5");
         Assert.Contains("EndGameScoreBoard", Gui);
         Assert.Contains("sound: DieSound", Log);
+        Assert.Equal(1, Count("sound: EndGameSound", Log));
         Do("click 300 600", "wait 1.1");
-        Assert.Equal(0, Application.loadedLevel);
+        Assert.Equal((0, 0.02f), (Application.loadedLevel, Time.fixedDeltaTime));
         Assert.True(MenuHandler.instance.playButton.gameObject.activeSelf);
     }
 
@@ -64,8 +67,9 @@ public class LevelTests : GameTest
         Do("stick -100 0", "wait 2");
         Assert.Equal(0, Player.GetComponent<PlaneScript>().health);
         Assert.Contains("EndGameFullScreen", Gui);
+        Assert.Equal(1, Count("sound: EndGameSound", Log));
         Do("click 300 600");
-        Assert.Equal(0, Application.loadedLevel);
+        Assert.Equal((0, 0.02f), (Application.loadedLevel, Time.fixedDeltaTime));
     }
 
     [Fact]
@@ -105,10 +109,13 @@ public class LevelTests : GameTest
         Joystick stick = Object.FindObjectsOfType<Joystick>()[0];
         Assert.False(stick.background.gameObject.activeSelf);
         Do("stick 0 0");
+        Assert.True(stick.background.gameObject.activeSelf);
         Assert.Equal(0, stick.Horizontal);
         Do("stick -30 0", "wait 0.5");
         Assert.Equal(-0.3f, stick.Horizontal, 3);
         Assert.Equal(-1.5f, Player.position.x, 1);
+        Do("stick release");
+        Assert.False(stick.background.gameObject.activeSelf);
     }
 
     [Fact]
