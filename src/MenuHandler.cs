@@ -282,7 +282,7 @@ public class MenuHandler : MonoBehaviour
             // within any minute; the PlayerPrefs flag stops it from being sent again.
             if (int.Parse(secStr) >= 30)
             {
-                PlayGamesScript.instance.UnlockAchievement("YOUR_ACHIEVEMENT_LEARNING_TO_SURVIVE_ID");
+                PlayGamesScript.instance.UnlockAchievement(GPGSIds.achievement_learning_to_survive);
                 PlayerPrefs.SetInt("achievement_learning_to_survive", 1);
             }
         }
@@ -293,7 +293,7 @@ public class MenuHandler : MonoBehaviour
             // of survival.
             if (int.Parse(minStr) >= 5)
             {
-                PlayGamesScript.instance.UnlockAchievement("YOUR_ACHIEVEMENT_EXPERT_AT_SURVIVAL_ID");
+                PlayGamesScript.instance.UnlockAchievement(GPGSIds.achievement_expert_at_survival);
                 PlayerPrefs.SetInt("achievement_expert_at_survival", 1);
             }
         }

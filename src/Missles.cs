@@ -101,7 +101,7 @@ public class Missles : MonoBehaviour
             // The PlayerPrefs flags keep each unlock call to once per device while prefs persist.
             if (PlaneController.instance.enemykilled >= 5 && PlayerPrefs.GetInt("achievement_5_down") != 1)
             {
-                PlayGamesScript.instance.UnlockAchievement("YOUR_ACHIEVEMENT_5_DOWN_ID");
+                PlayGamesScript.instance.UnlockAchievement(GPGSIds.achievement_5_down);
                 PlayerPrefs.SetInt("achievement_5_down", 1);
             }
             if (PlayerPrefs.GetInt("achievement_50_down") != 1)
@@ -111,13 +111,13 @@ public class Missles : MonoBehaviour
                 // and the best becomes 13.
                 if (PlaneController.instance.enemykilled < 50 && PlaneController.instance.enemykilled > PlayerPrefs.GetInt("achievement_50_down_increment"))
                 {
-                    PlayGamesScript.instance.IncrementAchievement("YOUR_ACHIEVEMENT_50_DOWN_ID", 1);
+                    PlayGamesScript.instance.IncrementAchievement(GPGSIds.achievement_50_down, 1);
                     PlayerPrefs.SetInt("achievement_50_down_increment", PlaneController.instance.enemykilled);
                     Debug.Log("achievement_50_down_increment " + PlayerPrefs.GetInt("achievement_50_down_increment"));
                 }
                 if (PlaneController.instance.enemykilled >= 50)
                 {
-                    PlayGamesScript.instance.UnlockAchievement("YOUR_ACHIEVEMENT_50_DOWN_ID");
+                    PlayGamesScript.instance.UnlockAchievement(GPGSIds.achievement_50_down);
                     PlayerPrefs.SetInt("achievement_50_down", 1);
                 }
             }
