@@ -75,7 +75,6 @@ public class PlaneFreeScript : MonoBehaviour
         {
 
             RaycastHit hit;
-            hit = new RaycastHit();
             // Firing requires the click ray to hit a 3D collider tagged "firebutton";
             // Physics.Raycast does not see 2D colliders.
             if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit))
@@ -97,7 +96,7 @@ public class PlaneFreeScript : MonoBehaviour
             if (health > 0)
             {
                 Vector3 mousePos = Input.mousePosition;
-                Vector3 mouryodPos = Camera.main.ScreenToWorldPoint(mousePos);
+                Vector3 mouseWorldPos = Camera.main.ScreenToWorldPoint(mousePos);
             }
             else
             {
