@@ -62,7 +62,7 @@ public class Missles : MonoBehaviour
                 PlayerPrefs.SetInt("achievement_50_down_increment", PlaneController.instance.enemykilled);
             }
             otherObject.transform.Find("Controller").gameObject.SetActive(false);
-            transform.gameObject.transform.Find("Sprite").gameObject.SetActive(false);
+            transform.Find("Sprite").gameObject.SetActive(false);
             Invoke("GameOver", 1.7f);
         }
 
