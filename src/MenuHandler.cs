@@ -272,10 +272,9 @@ public class MenuHandler : MonoBehaviour
             hourStr = "0" + h.ToString();
         }
 
-        // Play Achievements
-        string timeText = hourStr + " : " + minStr + " : " + secStr;
-        time.text = timeText;
+        time.text = hourStr + " : " + minStr + " : " + secStr;
 
+        // Play Achievements
         if (PlayerPrefs.GetInt("achievement_learning_to_survive") != 1)
         {
             // Only the seconds field is tested, so this unlocks once a run reaches 30 seconds

@@ -55,8 +55,7 @@ public class PlaneArcadeScript : MonoBehaviour
              Destroy(otherObject.gameObject);
             Generator2.instance.GeneratePowerups();
             // Lifetime score stored on the device, separate from this run's score.
-            int value = PlayerPrefs.GetInt("score") + 1;
-            PlayerPrefs.SetInt("score",value);
+            PlayerPrefs.SetInt("score", PlayerPrefs.GetInt("score") + 1);
         }
     }
 }
