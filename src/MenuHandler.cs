@@ -221,7 +221,7 @@ public class MenuHandler : MonoBehaviour
         score.text = PlaneController.instance.score.ToString();
         kills.text = PlaneController.instance.enemykilled.ToString();
     }
-    #region Sound
+    #region Timer
 
     // Class to control the amound of seconds and minutes for the timer
     private void GetTime()
