@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The jobs of scene 0, the arcade game, one test each.
+// What scene 0, the arcade game, offers, one test each.
 public class ArcadeTests : GameTest
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The jobs of the IMGUI level scenes, one test each.
+// What the IMGUI level scenes offer, one test each.
 public class LevelTests : GameTest
 {
     const string Fire = "click 584 192";

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// The rules that the jobs rest on.
+// The rules that the game rests on.
 public class RuleTests : GameTest
 {
     [Fact]

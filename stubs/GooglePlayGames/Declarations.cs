@@ -1,5 +1,5 @@
-// Stand-in for Google Play Games: bare declarations of the types that the first commit's
-// GooglePlayGames/ and Com/ files name. Nothing calls them.
+// Stand-in for Google Play Games: bare declarations of the types that the plugin's fragments in
+// src/ (GooglePlayGames/ and Com/) name. Nothing calls them.
 namespace GooglePlayGames
 {
     public interface TokenClient { }
